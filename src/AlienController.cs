@@ -83,7 +83,7 @@ public class AlienController : MonoBehaviour {
 		if(ran == 8)
 		{
 			animState.CrossFade("attack2");
-			print ("index=8 anim=attack1");
+			print ("index=8 anim=attack2");
 		}
 	}
 

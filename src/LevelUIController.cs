@@ -5,7 +5,7 @@ public class LevelUIController : MonoBehaviour
 {
 
 	/// <summary>
-	/// Never changed here, so only stage 0 is playable.
+	/// Read from GameController in Start; stages from this index on stay locked.
 	/// </summary>
 	private int unlockedLevels = 1;
 	public GameObject[] stagesArray;
@@ -16,6 +16,7 @@ public class LevelUIController : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		unlockedLevels = Singleton<GameController>.Instance.GetUnlockLevels ();
 		StartCoroutine (InstantiateStages ());
 		print ("uk : Level Selection");
 	}

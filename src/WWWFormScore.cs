@@ -5,7 +5,7 @@ using System.Xml;
 using System.Globalization;
 public class WWWFormScore : MonoBehaviour {
 
-	private Text Status;
+	public Text Status;
 
 	private string highscore_url = "www.scores.example/xee/subscribe.php";
 	private string playName = "Player 1";
