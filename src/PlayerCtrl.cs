@@ -12,7 +12,7 @@ public class PlayerCtrl : MonoBehaviour {
 		if (health <= 0) {
 			return;
 		}
-		health -= damage;
+		health = health > damage ? health - damage : 0;
 		UIManager ui = Singleton<GameController>.Instance._controller.gameUIManager;
 		ui.SetPlayerHealth (health, maxHealth);
 		if (health <= 0) {

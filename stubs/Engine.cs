@@ -169,6 +169,11 @@ namespace UnityEngine
 			return components.OfType<T> ().FirstOrDefault ();
 		}
 
+		public T[] GetComponents<T> ()
+		{
+			return components.OfType<T> ().ToArray ();
+		}
+
 		public T AddComponent<T> () where T : Component
 		{
 			var c = (T)Activator.CreateInstance (typeof(T), true);
@@ -459,7 +464,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (Timer t in timers.ToList ()) {
-				if (t.owner != null && t.owner.destroyed) {
+				if (t.owner?.destroyed == true) {
 					timers.Remove (t);
 				} else if (Time.time >= t.due) {
 					if (t.rate > 0) {
