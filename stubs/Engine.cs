@@ -264,7 +264,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal float resumeAt;
-		internal bool done;
 	}
 
 	public class WaitForSeconds
@@ -484,12 +483,7 @@ namespace UnityEngine
 
 		internal static void Step (Coroutine co)
 		{
-			if (co.done || !co.owner.gameObject.activeInHierarchy) {
-				coroutines.Remove (co);
-				return;
-			}
-			co.done = !Run (() => co.routine.MoveNext ());
-			if (co.done) {
+			if (!co.owner.gameObject.activeInHierarchy || !Run (() => co.routine.MoveNext ())) {
 				coroutines.Remove (co);
 			} else if (co.routine.Current is WaitForSeconds wait) {
 				co.resumeAt = Time.time + wait.seconds;
