@@ -63,5 +63,6 @@ public class RopeRay : MonoBehaviour
 		lr.SetPosition(0,sPosition);
 		lr.SetPosition(1,ePosition);
 		Destroy(myObject,duration);
+		Destroy(lr.material,duration);
 	}
 }

@@ -82,9 +82,8 @@ public class WWWFormScore : MonoBehaviour {
 				
 		}
 
-		// This exits early only when all 20 one-second waits ran out and the service reports
-		// Failed; any other state goes on to read lastData.
-		if(maximumWait < 1 && Input.location.status == LocationServiceStatus.Failed) 
+		// This exits early when the service reports Failed; any other state goes on to read lastData.
+		if(Input.location.status == LocationServiceStatus.Failed) 
 		{
 			Status.text = "Input location Stop";
 			Input.location.Stop();
@@ -100,8 +99,10 @@ public class WWWFormScore : MonoBehaviour {
 		// than 48,5 on some locales.
 		WWW www = new WWW ("http://maps.googleapis.com/maps/api/geocode/xml?latlng=" + latitude.ToString(CultureInfo.InvariantCulture) + "," + longitude.ToString(CultureInfo.InvariantCulture) + "&sensor=true");
 			yield return www;
-		if(www.error != null)
+		if(www.error != null) {
 			Status.text = www.error;
+			yield break;
+		}
 		XmlDocument reverseGeocodeResult = new XmlDocument();
 			reverseGeocodeResult.XmlResolver = null;
 			reverseGeocodeResult.LoadXml(www.text);

@@ -123,6 +123,7 @@ public class PlayTests : GameTest
 		Assert.Equal ("LineRenderer RGBA(1.00, 0.00, 0.00, 1.00) from (0.60, 2.00, 0.00) to (0.60, 2.00, 47.00)", line.ToString ());
 		Run ("wait 0.25");
 		Assert.True (line.gameObject == null);
+		Assert.True (line.material == null);
 	}
 
 	[Fact]
