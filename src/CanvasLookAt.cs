@@ -19,7 +19,7 @@ public class CanvasLookAt : MonoBehaviour {
 	{
 		if(tag !=null && GameObject.FindWithTag(tag)!=null)
 		{
-			Transform target = GameObject.FindWithTag(tag).transform as Transform;
+			Transform target = GameObject.FindWithTag(tag).transform;
 			this.gameObject.transform.LookAt(target.position);
 		}
 		else
@@ -28,7 +28,7 @@ public class CanvasLookAt : MonoBehaviour {
 			// found, the rotation is left unchanged.
 			if(GameObject.Find("MainCamera")!=null)
 			{
-				Transform target = GameObject.Find("MainCamera").transform as Transform;
+				Transform target = GameObject.Find("MainCamera").transform;
 				this.gameObject.transform.LookAt(target.position);
 			}
 		}
