@@ -58,10 +58,7 @@ public class CheckDailyBonuns : MonoBehaviour
 
 	public int  CurrentGiftStatus ()
 	{
-		int currentGift = PlayerPrefs.GetInt("CurrentGiftCollected",0);
-		
-		return currentGift;
-		
+		return PlayerPrefs.GetInt("CurrentGiftCollected",0);
 	}
 
 	public void RewardCollected(int reward)

@@ -21,13 +21,8 @@ public class RopeRay : MonoBehaviour
 		Ray hookingRay = new Ray (rayOrign, transform.forward);
 		RaycastHit hit;
 
-		float tempRayX = transform.position.x;
-		tempRayX += 0.6f;
-		float tempRayY = transform.position.y;
-		tempRayY += 2.0f;
-
 		// The offsets are along world x and y, not the object's own axes.
-		rayOrign = new Vector3 (tempRayX, tempRayY, transform.position.z);
+		rayOrign = new Vector3 (transform.position.x + 0.6f, transform.position.y + 2.0f, transform.position.z);
 		
 		if (Physics.Raycast (hookingRay, out hit, 200f, ropableMask))
 		{

@@ -173,8 +173,7 @@ public class UIManager : MonoBehaviour
 
 		// Shows minutes and seconds only: 3725 s (1 h 2 m 5 s) displays "02:05".
 		System.TimeSpan t = System.TimeSpan.FromSeconds (time);
-		string answer = string.Format ("{0:D2}:{1:D2}", t.Minutes, t.Seconds);
-		timeCounterText.text = answer;
+		timeCounterText.text = string.Format ("{0:D2}:{1:D2}", t.Minutes, t.Seconds);
 	}
 
 	public void ShowEnemyCount(int enemy)
