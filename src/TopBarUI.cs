@@ -99,9 +99,9 @@ public class TopBarUI : MonoBehaviour {
 		}
 		// SetParent with false keeps the popup's local UI layout. "watch_video" is the action key
 		// passed to PopUp.
-		GameObject temp = GameObject.Instantiate (popUp) as GameObject;
-		temp.GetComponent<PopUp> ().setPopUp ("Watch Video", "Watch Video to get Cash.", "Watch Video", "watch_video");
-		temp.transform.SetParent (gameObject.transform, false);
+		GameObject watchVideoPopUp = GameObject.Instantiate (popUp) as GameObject;
+		watchVideoPopUp.GetComponent<PopUp> ().setPopUp ("Watch Video", "Watch Video to get Cash.", "Watch Video", "watch_video");
+		watchVideoPopUp.transform.SetParent (gameObject.transform, false);
 		IntegrationManager.Instance.UpdateAnalytics("WatchVideo Button","Click","True",1);
 	}
 

@@ -129,8 +129,8 @@ public class UIManager : MonoBehaviour
 		// WaitForSeconds uses scaled time, so the delay stalls while timeScale is 0.
 		yield return new WaitForSeconds (2f);
 
-		GameObject temp2 =Instantiate (LevelComppleteUI_Prefab)as GameObject;
-		temp2.transform.SetParent (UIParent.transform,false);
+		GameObject levelCompletePanel =Instantiate (LevelComppleteUI_Prefab)as GameObject;
+		levelCompletePanel.transform.SetParent (UIParent.transform,false);
 		if (IntegrationManager.Instance) {
 			IntegrationManager.Instance.GameCompletePanel ();
 		}
@@ -143,8 +143,8 @@ public class UIManager : MonoBehaviour
 	public IEnumerator MissionFailedPopUp ()
 	{
 		yield return new WaitForSeconds (2.5f);
-		GameObject temp1 = Instantiate (GameOverUI_Prefab) as GameObject;
-		temp1.transform.SetParent (UIParent.transform, false);
+		GameObject gameOverPanel = Instantiate (GameOverUI_Prefab) as GameObject;
+		gameOverPanel.transform.SetParent (UIParent.transform, false);
 		if (IntegrationManager.Instance) {
 			IntegrationManager.Instance.GameFailPanel ();
 		}
@@ -155,8 +155,8 @@ public class UIManager : MonoBehaviour
         // Paused before the panel appears. BaseUI.Resume restores timeScale and destroys the
         // panel.
         Time.timeScale = 0;
-        GameObject temp = Instantiate(Pause_Prefab)as GameObject;
-		temp.transform.SetParent(UIParent.transform,false);
+        GameObject pausePanel = Instantiate(Pause_Prefab)as GameObject;
+		pausePanel.transform.SetParent(UIParent.transform,false);
 		if (IntegrationManager.Instance != null) {
 			IntegrationManager.Instance.UpdateAnalytics ("Pause  Button", "Click", "True", 1);
 		}
